@@ -1,0 +1,20 @@
+//scrolls the level background
+
+using UnityEngine;
+
+public class bg_scroll : MonoBehaviour {
+
+	public float speed = 0.1F;
+	public bool moving = true;
+
+	void Start() {
+	}
+
+	void Update() {
+		if(this.moving == true){
+			// Built from Time.time: at speed 0.1 the offset is 1, one texture width, after 10 s.
+			Vector2 offset = new Vector2(Time.time*this.speed,0);
+			GetComponent<Renderer>().material.mainTextureOffset = offset;
+		}
+	}
+}

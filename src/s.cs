@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no start-up or per-frame behaviour of its own.
+/// </summary>
+public class s : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
