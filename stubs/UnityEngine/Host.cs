@@ -72,13 +72,17 @@ namespace UnityEngine {
 				Frame();
 		}
 
-		public static void Frame() {
+		// One frame. The host's events (contacts, button clicks) happen after the physics steps and
+		// before Update, once every script has started.
+		public static void Frame(Action events = null) {
 			Input.NextFrame();
 			Time.deltaTime = frameTime * Time.timeScale;
 			now += Time.deltaTime;
 			// fixed steps of scaled time, so none while timeScale is 0
 			for (fixedTime += Time.deltaTime; fixedTime > frameTime * 0.999; fixedTime -= frameTime)
 				Each("FixedUpdate");
+			StartAll();
+			events?.Invoke();
 			Each("Update");
 			foreach (Routine r in coroutines.ToArray())
 				if (r.owner.gameObject.destroyed)
@@ -89,14 +93,18 @@ namespace UnityEngine {
 		}
 
 		static void Each(string message) {
+			StartAll();
+			foreach (MonoBehaviour b in Behaviours())
+				if (b.started && b.gameObject.activeInHierarchy)
+					b.Send(message);
+		}
+
+		static void StartAll() {
 			foreach (MonoBehaviour b in Behaviours())
 				if (!b.started) {
 					b.started = true;
 					b.Send("Start");
 				}
-			foreach (MonoBehaviour b in Behaviours())
-				if (b.started && b.gameObject.activeInHierarchy)
-					b.Send(message);
 		}
 
 		static List<MonoBehaviour> Behaviours() {
