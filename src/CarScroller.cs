@@ -64,6 +64,7 @@ public class CarScroller : MonoBehaviour {
 			            carSpawnPoint.position,
 			            Quaternion.identity) as GameObject;
 		newvehicle.transform.parent = transform;
+		bGen.SpawnBiscuits (carSpawnPoint.position);
 		counter = 1.0f;
 	}
 }

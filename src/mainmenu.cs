@@ -25,5 +25,6 @@ public class mainmenu : MonoBehaviour {
 	}
 
 	public void onAbout(){
+		Application.LoadLevel (6);
 	}
 }
