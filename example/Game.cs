@@ -34,6 +34,7 @@ public static class Game {
 			("about", () => Make("about").AddComponent<about_script>()),
 			("specialThanks", () => Make("specialThanks").AddComponent<about_script>()));
 		Time.timeScale = 1;
+		Host.quit = false;
 		Host.sounds.Clear();
 		Host.Load(level);
 	}

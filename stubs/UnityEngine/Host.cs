@@ -50,7 +50,6 @@ namespace UnityEngine {
 			coroutines.Clear();
 			nextLevel = -1;
 			loading = null;
-			quit = false;
 			Application.loadedLevel = index;
 			Console.WriteLine("scene " + index + " " + buildList[index].name);
 			buildList[index].make();
@@ -119,11 +118,11 @@ namespace UnityEngine {
 					Unlist(d.obj, true);
 				}
 			// An async load takes three frames to reach 0.9, then waits there for allowSceneActivation.
+			if (loading != null)
+				loading.progress = Math.Min(0.9f, loading.progress + 0.3f);
 			if (loading != null && loading.allowSceneActivation && loading.progress == 0.9f) {
 				loading.isDone = true;
 				Load(loading.level);
-			} else if (loading != null) {
-				loading.progress = Math.Min(0.9f, loading.progress + 0.3f);
 			}
 			if (nextLevel >= 0)
 				Load(nextLevel);
