@@ -51,10 +51,7 @@ namespace UnityEngine {
 		}
 
 		public static T FindObjectOfType<T>() where T : Object {
-			foreach (GameObject g in Host.scene)
-				if (g.activeInHierarchy && g.GetComponent<T>() != null)
-					return g.GetComponent<T>();
-			return null;
+			return Host.scene.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 		}
 	}
 
