@@ -17,6 +17,9 @@ public class ScoreManager : MonoBehaviour {
 	private float highScoreA = 0;
 	private float highScoreB = 0;
 	private float highScoreC = 0;
+	// this run's place in the table, 1 (A) to 3 (C), or 4 while it holds none
+	private int place = 4;
+	private int lastHundred = 0;
 
 	public float pointsPerSecond;
 
@@ -33,10 +36,10 @@ public class ScoreManager : MonoBehaviour {
 			score += pointsPerSecond * Time.deltaTime;
 		}
 
-		// Plays on every frame the whole score is a multiple of 100, e.g. anywhere from 100.0 to
-		// 100.99; score > 10 rules out 0.
-		if((((int) score) % 100) == 0 && score > 10){
+		// Plays once for each hundred the whole score reaches; score > 10 rules out 0.
+		if((((int) score) % 100) == 0 && score > 10 && ((int) score) != lastHundred){
 			hundred.Play ();
+			lastHundred = (int) score;
 		}
 
 		curerntPoints.text = "" +((int)score);
@@ -60,10 +63,20 @@ public class ScoreManager : MonoBehaviour {
 		// to a stored entry changes nothing.
 		if (current_score > highScoreC && current_score < highScoreB && current_score < highScoreA) {
 			PlayerPrefs.SetFloat ("highscoreC", current_score);
+			place = 3;
 		} else if (current_score > highScoreC && current_score > highScoreB && current_score < highScoreA) {
+			// The entries passed move down one place, and this run's own lower entry is dropped.
+			if (place > 2)
+				PlayerPrefs.SetFloat ("highscoreC", highScoreB);
 			PlayerPrefs.SetFloat ("highscoreB", current_score);
+			place = 2;
 		} else if (current_score > highScoreC && current_score > highScoreB && current_score > highScoreA) {
+			if (place > 2)
+				PlayerPrefs.SetFloat ("highscoreC", highScoreB);
+			if (place > 1)
+				PlayerPrefs.SetFloat ("highscoreB", highScoreA);
 			PlayerPrefs.SetFloat ("highscoreA", current_score);
+			place = 1;
 			// Read back so the label and the next comparisons use the new best.
 			highScoreA = PlayerPrefs.GetFloat ("highscoreA");
 		}

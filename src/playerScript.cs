@@ -42,9 +42,6 @@ public class playerScript : MonoBehaviour {
 			boxCollider.size = new Vector2(3.17961f, 1.45f);
 			boxCollider.offset = new Vector2(0.0f, -1.0f);
 			rockyAnimator.SetBool ("slide", true);
-			// Runs on every physics step while sliding, so several stopSlide coroutines can be
-			// running. The first to finish ends the slide.
-			StartCoroutine(stopSlide ());
 		}
 
 		if (grounded) {
@@ -69,7 +66,7 @@ public class playerScript : MonoBehaviour {
 				this.doubleJump = true;
 			}
 			//on double tap
-			else if (doubleJump)
+			else if (doubleJump && gamepaused == false)
 			{
 				this.doubleJump = false;
 				GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, 0.8f), ForceMode2D.Impulse);
@@ -82,6 +79,9 @@ public class playerScript : MonoBehaviour {
 
 		//on key down
 		if(Input.GetKeyDown("c")) {
+			// one stopSlide a slide; c during a slide doesn't lengthen it
+			if (!sliding)
+				StartCoroutine(stopSlide ());
 			sliding = true;
 		}
 	}

@@ -163,6 +163,9 @@ public class GameTests {
 		Assert.Equal(5f, box.size.y);
 		Assert.Equal(-0.4045365f, box.offset.x);
 		Assert.Equal(18, Named("dust(Clone)").Count);
+		// a new slide soon after lasts its own 0.35 s
+		Do("key c", "wait 0.3");
+		Assert.Equal(1.45f, box.size.y);
 		Do("tap", "wait 0.3");
 		Assert.Empty(Named("dust(Clone)"));
 	}
@@ -211,16 +214,17 @@ public class GameTests {
 
 	[Fact]
 	public void HighScoreScreenShowsTheBestScoresAsWholeNumbers() {
-		SetScores(0, 0, 0);
+		// the run passes B then A, and the old best moves down to B
+		SetScores(30, 0, 0);
 		Start(2, "wait 5");
 		Start(5, "wait 0.02");
-		Assert.Equal(new[] { "50", "0", "0" }, new[] { "A", "B", "C" }.Select(n => GameObject.Find("highscore" + n).GetComponent<UnityEngine.UI.Text>().text));
+		Assert.Equal(new[] { "50", "30", "0" }, new[] { "A", "B", "C" }.Select(n => GameObject.Find("highscore" + n).GetComponent<UnityEngine.UI.Text>().text));
 	}
 
 	[Theory]
 	[InlineData(25, 40, 30, 25)]
-	[InlineData(35, 40, 35, 20)]
-	[InlineData(45, 45, 30, 20)]
+	[InlineData(35, 40, 35, 30)]
+	[InlineData(45, 45, 40, 30)]
 	[InlineData(30, 40, 30, 20)]
 	public void ScoreTakesItsPlaceInTheTable(float score, float a, float b, float c) {
 		SetScores(40, 30, 20);
