@@ -29,7 +29,7 @@ public class CarScroller : MonoBehaviour {
 			// Rises 0.0025 per frame, not per second, until 70. Frequency follows at speed /
 			// 100.108, e.g. 20 gives about 0.2 and 70 about 0.7.
 			carSpeed += 0.0025f;
-			frequency = ((float) carSpeed / 100.108f);
+			frequency = carSpeed / 100.108f;
 		}
 
 		if (counter <= 0) {

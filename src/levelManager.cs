@@ -70,7 +70,7 @@ public class levelManager : MonoBehaviour {
 		Destroy (rocky); //destroy the character
 
 		//spawn a ragdoll of rocky dying
-		GameObject rockyrb = (GameObject) Instantiate (rockRB, rocky.transform.position, Quaternion.identity);
+		Instantiate (rockRB, rocky.transform.position, Quaternion.identity);
 		yelp.Play ();
 	}
 

@@ -89,7 +89,7 @@ public class playerScript : MonoBehaviour {
 
 	//spawn dust trails
 	void dustTrail(){
-		GameObject dust = (GameObject)Instantiate (dust_item, particle_emitter_position.transform.position, Quaternion.identity);
+		Instantiate (dust_item, particle_emitter_position.transform.position, Quaternion.identity);
 	}
 
 	IEnumerator stopSlide() {
