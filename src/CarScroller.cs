@@ -40,14 +40,14 @@ public class CarScroller : MonoBehaviour {
 			counter -= Time.deltaTime * frequency;
 		}
 
-		GameObject currentSystem;
+		GameObject currentVehicle;
 		for (int i = 0; i < transform.childCount; i++) {
-			currentSystem = transform.GetChild(i).gameObject;
-			ScrollCar(currentSystem);
-			if (currentSystem.transform.position.x <= -200.0f) {
+			currentVehicle = transform.GetChild(i).gameObject;
+			ScrollCar(currentVehicle);
+			if (currentVehicle.transform.position.x <= -200.0f) {
 				// Destroy takes effect at the end of the frame, so the child indices stay valid
 				// for the rest of this loop.
-				Destroy(currentSystem);
+				Destroy(currentVehicle);
 			}
 		}
 	}

@@ -17,12 +17,12 @@ public class hscoreCanvas : MonoBehaviour {
 	//Text on a share message
 	public string extraMessage;
 
-	private ShareScreenshot sss;
+	private ShareScreenshot screenshotSharer;
 	
 	// Use this for initialization
 	void Start () {
 		//find the screenshot sharer
-		sss = FindObjectOfType<ShareScreenshot>();
+		screenshotSharer = FindObjectOfType<ShareScreenshot>();
 	}
 	
 	// Update is called once per frame
@@ -37,6 +37,6 @@ public class hscoreCanvas : MonoBehaviour {
 	// share a screenshot of the score
 	public void share_score(){
 		// FindObjectOfType returns null when the scene has no ShareScreenshot.
-		sss.shareScreenshot();
+		screenshotSharer.shareScreenshot();
 	}
 }

@@ -25,13 +25,13 @@ public class roadSigns : MonoBehaviour {
 			counter -= Time.deltaTime * frequency;
 		}
 		
-		GameObject currentSystem;
+		GameObject currentSign;
 		for (int i = 0; i < transform.childCount; i++) {
-			currentSystem = transform.GetChild(i).gameObject;
-			ScrollSign(currentSystem);
+			currentSign = transform.GetChild(i).gameObject;
+			ScrollSign(currentSign);
 			// Signs are removed at x = -100; cars go on until -200.
-			if (currentSystem.transform.position.x <= -100.0f) {
-				Destroy(currentSystem);
+			if (currentSign.transform.position.x <= -100.0f) {
+				Destroy(currentSign);
 			}
 		}
 	}
